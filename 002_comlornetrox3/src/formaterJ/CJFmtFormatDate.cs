@@ -1,0 +1,282 @@
+namespace com.lornetro.x3.formaterJ
+{
+	using com.lornetro.x3.formaterJ.ctrl;
+	using SupportClass = com.lornetro.x3.formaterJ.SupportClass;
+	public class CJFmtFormatDate:CJFmtFormat
+	{
+		private bool pAcceptNull = false;
+		private CJFmtParserCtxDate pParserCtx = null;
+		public CJFmtFormatDate(bool aIsVisible,System.String aDescrStr):base(aIsVisible, aDescrStr)
+		{
+		}
+		public override bool  optNoValueIfEmpty(IJFmtContext aCtx)
+		{
+			// The date Z setting of the context also makes an empty date come out as "".
+			return (base.optNoValueIfEmpty(aCtx) || aCtx.fmtCtxDateIsZOn());
+		}
+		public virtual bool  optAcceptNull()
+		{
+			return pAcceptNull;
+		}
+		public override System.String formatField(IJFmtContext aCtx, System.String aValue, bool aX3Data)
+		{
+			System.String result = null;
+			try
+			{
+				CJFmtDate date = getDateReader(aCtx:  aCtx, aX3Data:  aX3Data).read(aCtx, aValue);
+				if (this.checkDateEmpty(date))
+				{
+					// An error is posted for an empty date unless option 'Z' was given, yet
+					// formatting still goes on.
+					if (!this.pAcceptNull)
+					{
+						errorPost("NULL or empty dates are not allowed.");
+					}
+					if (this.optNoValueIfEmpty(aCtx))
+					{
+						return "";
+					}
+				}
+				else if (aX3Data)
+				{
+					// Only non-empty stored values get missing parts filled in; empty dates are
+					// formatted as they are.
+					this.adjustX3Date(date);
+				}
+				System.Text.StringBuilder buffer = new System.Text.StringBuilder();
+				int ctrlCount = this.getFmtCtrlList().getSize();
+				for (int idx = 0; idx < ctrlCount; idx++)
+				{
+					CJFmtCtrl ctrl = this.getFmtCtrlList().getFmtCtrl(idx);
+					if (ctrl.isComment())
+					{
+						buffer.Append(((CJFmtCtrlComment)ctrl).getChar());
+					}
+					else
+					{
+						((CJFmtCtrlDate)ctrl).dateToFormat(date, aCtx, buffer);
+					}
+				}
+				result = buffer.ToString();
+			}
+			catch(System.Exception e)
+			{
+				System.String msg = e.Message == null ? e.GetType().FullName : e.Message;
+				this.errorPostFormat("FormatField - " + msg + " - isX3Data[" + aX3Data + "] - Input[" + aValue + "] - " + this.getDateContext(aCtx));
+			}
+			return result;
+		}
+		public override System.String unformatField(IJFmtContext aCtx, System.String aValue, bool aX3Data)
+		{
+			CJFmtDate date = new CJFmtDate();
+			try
+			{
+				// Input that is null, empty or all blanks is treated as "", so the loop is skipped
+				// and the date stays empty.
+				System.String value = CJFmtObject.strIsNullEmptyOrSpaceOnly(aValue) ? "" : aValue;
+				bool checkState = true;
+				int valueLen = value.Length;
+				int ctrlCount = this.getFmtCtrlList().getSize();
+				int ctrlIdx = 0;
+				int pos = 0;
+				while (pos < valueLen && ctrlIdx < ctrlCount)
+				{
+					CJFmtCtrl ctrl = this.getFmtCtrlList().getFmtCtrl(ctrlIdx);
+					ctrlIdx++;
+					// Comment controls take one input character each and must match; a run of them
+					// is used up before the next date part.
+					while (ctrl != null && ctrl.isComment())
+					{
+						if (pos >= valueLen)
+						{
+							errorPost("Bad input data - Pos[" + (pos + 1) + "]");
+						}
+						char car = aValue[pos];
+						if (!((CJFmtCtrlComment)ctrl).checkInput(car))
+						{
+							errorPost("Bad character[" + car + "] - Pos[" + (pos + 1) + "]");
+						}
+						pos++;
+						ctrl = this.getFmtCtrlList().getFmtCtrl(ctrlIdx);
+						ctrlIdx++;
+					}
+					if (ctrl != null)
+					{
+						CJFmtCtrlDate dateCtrl = (CJFmtCtrlDate)ctrl;
+						// Each date control takes exactly getFormatLen() characters, e.g. a
+						// 4-character year reads four positions.
+						char[] part = new char[dateCtrl.getFormatLen()];
+						for (int idx = 0; idx < dateCtrl.getFormatLen(); idx++)
+						{
+							if (pos >= valueLen)
+							{
+								errorPost("Bad input data - Pos[" + (pos + 1) + "]");
+							}
+							part[idx] = aValue[pos];
+							pos++;
+						}
+						// checkState is carried from one part to the next, so each control sees
+						// the result of the ones before it.
+						checkState = dateCtrl.checkUnFormat(aCtx, date, new System.String(part), checkState);
+					}
+				}
+			}
+			catch(System.Exception e)
+			{
+				System.String msg = e.Message == null ? e.GetType().FullName : e.Message;
+				this.errorPostFormat("unFormatField - " + msg + " - isX3Data[" + aX3Data + "] - Input[" + aValue + "] - " + this.getDateContext(aCtx));
+			}
+			// Runs even after a caught error, so a partly read date still yields a value.
+			if (this.checkDateEmpty(date))
+			{
+				if (aX3Data)
+				{
+					// An empty date is stored as this fixed value rather than "".
+					return "15991231";
+				}
+				return "";
+			}
+			if (aX3Data)
+			{
+				this.adjustX3Date(date);
+			}
+			return this.getDateWriter(aCtx:  aCtx, aX3Data:  aX3Data).write(date, aCtx);
+		}
+		protected internal override CJFmtFormat inputInitFormat(IJFmtContext aCtx)
+		{
+			return aCtx.fmtCtxGetInputFormat(((CJFmtCtrlListDate)this.pParserCtx.getFmtCtrlList()).getInputFormat(aCtx, this));
+		}
+		/// <summary>
+		/// Missing parts default to the current year, month 1 and day 1, e.g. a month and year only
+		/// becomes the first of that month.
+		/// </summary>
+		private void  adjustX3Date(CJFmtDate aDate)
+		{
+			if (!aDate.hasYear())
+			{
+				aDate.setYear(CJFmtDate.getCurrentYear(true));
+			}
+			if (!aDate.hasMonth())
+			{
+				aDate.setMonth(1);
+			}
+			if (!aDate.hasDay())
+			{
+				aDate.setDay(1);
+			}
+		}
+		protected internal virtual com.lornetro.x3.formaterJ.CJFmtDateReadWriter getDateReader(IJFmtContext aCtx, bool aX3Data)
+		{
+			if (aX3Data)
+			{
+				return CJFmtDateReadWriter.getX3ReadWriter();
+			}
+			// Screen text uses the user's date order; stored values always use the fixed X3
+			// layout.
+			return CJFmtDateReadWriter.newReaderWriter(aCtx.fmtCtxDateOrder(), this.pParserCtx);
+		}
+		protected internal virtual com.lornetro.x3.formaterJ.CJFmtDateReadWriter getDateWriter(IJFmtContext aCtx, bool aX3Data)
+		{
+			return this.getDateReader(aCtx:  aCtx, aX3Data:  aX3Data);
+		}
+		public virtual bool  checkDateEmpty(CJFmtDate aDate)
+		{
+			return aDate.isDateNull();
+		}
+		protected internal override CJFmtParserCtx parseFormatNewCtx()
+		{
+			return new CJFmtParserCtxDate();
+		}
+		protected internal override bool parseFormatCheck(char aChar, CJFmtParserCtx aParseCtx, IJFmtContext aFmtCtx)
+		{
+			// Only Y, M and D may appear in a date mask.
+			if((aChar == 89) || (aChar == 77))
+			{
+					return true;
+			}
+			
+			if(aChar == 68)
+			{
+					return true;
+			}
+			
+			return false;
+		}
+		protected internal override void  parseFormatStop(CJFmtParserCtx aCtx)
+		{
+			CJFmtParserCtxDate dateCtx = (CJFmtParserCtxDate)aCtx;
+			int len = dateCtx.getLengthDay();
+			// Day parts must be exactly 2 characters, months at least 2, and years 2 or 4; a
+			// length of 0 means the part is absent.
+			if (len != 0 && len != 2)
+			{
+				this.errorPostFormat("Bad day format");
+			}
+			len = dateCtx.getLengthMonth();
+			if (len != 0 && len < 2)
+			{
+				this.errorPostFormat("Bad month format");
+			}
+			len = dateCtx.getLengthYear();
+			if (len != 0 && len != 2 && len != 4)
+			{
+				this.errorPostFormat("Bad year format");
+			}
+			CJFmtCtrlListDate ctrlList = new CJFmtCtrlListDate(dateCtx);
+			aCtx.setFmtCtrlList(ctrlList);
+			base.parseFormatStop(aCtx);
+			// pParserCtx is set only here, and the reader, writer and inputInitFormat depend on
+			// it, so they need the format to be parsed first.
+			this.pParserCtx = dateCtx;
+		}
+		public override int parseOptions(char aChar, int aIdx, System.String aOptionStr)
+		{
+			if (aChar != 'Z')
+			{
+				base.parseOptions(aChar, aIdx, aOptionStr);
+				return aIdx;
+			}
+			
+			this.pAcceptNull = true;
+			return aIdx;
+		}
+		public override System.Text.StringBuilder toStringBuffer()
+		{
+			System.Text.StringBuilder val_1 = base.toStringBuffer();
+			val_1.Append("AcceptNull[").Append(this.pAcceptNull).Append("]");
+			val_1.Append("\n");
+			return val_1;
+		}
+		protected internal virtual System.String getDateContext(IJFmtContext aCtx)
+		{
+			System.Text.StringBuilder val_1 = new System.Text.StringBuilder();
+			int val_2 = aCtx.fmtCtxDateOrder();
+			val_1.Append("DateSens[");
+			System.String order;
+			switch (val_2)
+			{
+				case 0:
+					order = "MDY";
+					break;
+				case 1:
+					order = "DMY";
+					break;
+				case 2:
+					order = "YMD";
+					break;
+				default:
+					order = "??";
+					break;
+			}
+			val_1.Append(order);
+			val_1.Append("] - DateSep[" + aCtx.fmtCtxDateSep() + "] - DatePivot[" + aCtx.fmtCtxDatePivot() + "] - ZOn[" + aCtx.fmtCtxDateIsZOn() + "]");
+			return val_1.ToString();
+		}
+		public static CJFmtFormat newFormat(IJFmtContext aCtx, bool aIsVisible, System.String aDescrStr, System.String aOptionStr, System.String aFormatStr, bool aInputFmt)
+		{
+			CJFmtFormatDate val_1 = new CJFmtFormatDate(aIsVisible:  aIsVisible, aDescrStr:  aDescrStr);
+			val_1.parse(aCtx, aOptionStr, aFormatStr, aInputFmt);
+			return val_1;
+		}
+	}
+}
