@@ -79,8 +79,7 @@ public class CServiceObdelixObjectList : CObdelixObjectListXmlService {
     [System.Web.Services.Protocols.SoapRpcMethodAttribute("http://www.lornetro.com/WSS/query", RequestNamespace="http://www.lornetro.com/WSS", ResponseNamespace="http://www.lornetro.com/WSS", ResponseElementName="queryResponse")]
     [return: System.Xml.Serialization.SoapElementAttribute("queryReturn")]
     public CObdelixResultXml query(string publicName, CObdelixParamKeyValue[] objectKeys, int listSize) {
-		// The step is labelled "getDescription" although the operation invoked is "query".
-		if (pActivityViewerOn) pActivityViewer.traceBeginStep("getDescription");
+		if (pActivityViewerOn) pActivityViewer.traceBeginStep("query");
         // Invoke serialises the arguments in this order; it must match the RPC operation's
         // parameters.
         object[] results = this.Invoke("query", new object[] {

@@ -2,7 +2,7 @@ using System;
 using com.lornetro.x3.formater;
 using com.lornetro.x3.formaterJ;
 using com.lornetro.x3.formaterJ.ctrl;
-using CJFmtFormater = com.lornetro.x3.formater.CJFmtFormater;
+using CJFmtFormater = com.lornetro.x3.formaterJ.CJFmtFormater;
 
 namespace com.lornetro.x3.formaterJ {
 

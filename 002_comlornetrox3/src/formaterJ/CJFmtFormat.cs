@@ -431,10 +431,10 @@ namespace com.lornetro.x3.formaterJ
 							
 							// Si on n'a pas trouvé d'erreur mais que l'objet retourné est null
 							// Alors au moins un des format a parser est "faux".
-							if (ret == null)
+							if (ret == null && err == null)
 								err = "Invalid format description";
 						}
-						else
+						else if (err == null)
 							err = "No format characters found";
 					}
 					else

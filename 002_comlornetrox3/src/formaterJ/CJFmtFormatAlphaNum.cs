@@ -424,7 +424,7 @@ namespace com.lornetro.x3.formaterJ
 			}
 			if (!handled)
 			{
-				base.parseOptions(aChar, aIdx, aOptionStr);
+				result = base.parseOptions(aChar, aIdx, aOptionStr);
 			}
 			return result;
 		}

@@ -233,8 +233,7 @@ namespace com.lornetro.x3.formaterJ
 		{
 			if (aChar != 'Z')
 			{
-				base.parseOptions(aChar, aIdx, aOptionStr);
-				return aIdx;
+				return base.parseOptions(aChar, aIdx, aOptionStr);
 			}
 			
 			this.pAcceptNull = true;

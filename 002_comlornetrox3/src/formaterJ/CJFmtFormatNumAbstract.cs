@@ -639,7 +639,7 @@ namespace com.lornetro.x3.formaterJ
 			}
 			
 			if (!lIsProcessed)
-                base.parseOptions(aChar, aIdx, aOptionStr);
+                return base.parseOptions(aChar, aIdx, aOptionStr);
 			
 			return aIdx;
 		}

@@ -99,7 +99,7 @@ public class CJFmtFormater : CJFmtObject, IJFmtContext, IFormater, IDescriber, I
 		CJFmtFormat cJFmtFormat = (CJFmtFormat)pFmtDescrList[aDescr];
 		if (cJFmtFormat == null)
 		{
-			cJFmtFormat = CJFmtFormat.newFormat(aDescr, this, aInput: false);
+			cJFmtFormat = CJFmtFormat.newFormat(aDescr, this, aInputFmt: false);
 			pFmtDescrList[aDescr] = cJFmtFormat;
 		}
 
@@ -224,7 +224,7 @@ public class CJFmtFormater : CJFmtObject, IJFmtContext, IFormater, IDescriber, I
 		CJFmtFormat cJFmtFormat = (CJFmtFormat)pFmtInputList[aDescr];
 		if (cJFmtFormat == null)
 		{
-			cJFmtFormat = CJFmtFormat.newFormat(aDescr, this, aInput: true);
+			cJFmtFormat = CJFmtFormat.newFormat(aDescr, this, aInputFmt: true);
 			pFmtInputList[aDescr] = cJFmtFormat;
 		}
 
@@ -632,7 +632,7 @@ public class CJFmtFormaterPublic : IJFmtFormater, IObjectSafety
 
 	public virtual bool hasLastException()
 	{
-		return pLastException == null;
+		return pLastException != null;
 	}
 
 	private void  setLastException(Exception e)
@@ -642,7 +642,7 @@ public class CJFmtFormaterPublic : IJFmtFormater, IObjectSafety
 
     public virtual string getLastException()
     {
-        if (hasLastException())
+        if (!hasLastException())
             return "";
         StringBuilder stringBuilder = new StringBuilder();
         // The report has three labelled sections: exception type, message, and stack, each on its

@@ -89,8 +89,7 @@ namespace com.lornetro.x3.formaterJ
             if (pMonthsByName == null)
                 return NULL_INT;
 
-            // The cast throws for a name not in the table; callers need to handle that.
-            return (int) pMonthsByName[aMonth.ToUpper()];
+            return (int?) pMonthsByName[aMonth.ToUpper()] ?? NULL_INT;
 		}
 		
 		public override System.String ToString()

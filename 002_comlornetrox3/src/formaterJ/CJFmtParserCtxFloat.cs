@@ -1,7 +1,7 @@
 using com.lornetro.x3.formater;
 using com.lornetro.x3.formaterJ;
 using com.lornetro.x3.formaterJ.ctrl;
-using CJFmtFormater = com.lornetro.x3.formater.CJFmtFormater;
+using CJFmtFormater = com.lornetro.x3.formaterJ.CJFmtFormater;
 
 namespace com.lornetro.x3.formaterJ
 {

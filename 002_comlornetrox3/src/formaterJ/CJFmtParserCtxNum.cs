@@ -1,7 +1,7 @@
 using com.lornetro.x3.formater;
 using com.lornetro.x3.formaterJ;
 using com.lornetro.x3.formaterJ.ctrl;
-using CJFmtFormater = com.lornetro.x3.formater.CJFmtFormater;
+using CJFmtFormater = com.lornetro.x3.formaterJ.CJFmtFormater;
 using CJFmtCtrl = com.lornetro.x3.formaterJ.ctrl.CJFmtCtrl;
 using CJFmtCtrlSepDecimal = com.lornetro.x3.formaterJ.ctrl.CJFmtCtrlSepDecimal;
 
@@ -104,6 +104,7 @@ namespace com.lornetro.x3.formaterJ {
             if (pDecimalLength == 0)
                pFmtCtrlList.addFmtCtrl(aFmtCtrl);
             pDecimalLength += counter();
+            counterReset();
             }
          else {
             if (pIntLength == 0)

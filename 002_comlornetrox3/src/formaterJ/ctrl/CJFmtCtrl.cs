@@ -612,7 +612,7 @@ namespace com.lornetro.x3.formaterJ.ctrl
                 mon = CJFmtObject.str2Int(aValue);
             else if (pFormatLen == 3)
                 // 'JAN' format for month
-                mon = (int)CJFmtCtrlDate.SHORTMONTH_BYLAB[aValue.ToUpper()];
+                mon = (int?)CJFmtCtrlDate.SHORTMONTH_BYLAB[aValue.ToUpper()] ?? CJFmtObject.NULL_INT;
             else
             {
                 // For long names, the text after the name must be blank padding only; any other

@@ -88,7 +88,7 @@ namespace com.lornetro.x3.formaterJ.ctrl
       for(int i=0;i<3;i++)
 	{
 	  CJFmtCtrl lFmtCtrl=lTabCtrl[i];
-	  if(!lFmtCtrl.isComment())
+	  if(lFmtCtrl!=null)
 	    {
 	      CJFmtCtrlDate lFmtTime=(CJFmtCtrlDate)lFmtCtrl;
 	      
