@@ -62,25 +62,17 @@ namespace com.lornetro.tests
         /// <summary>
         /// Date order DMY, separator '/', pivot 1960, decimal '.', thousand ',', English months.
         /// </summary>
-        private static CJFmtFormater newFormater()
+        private static T configure<T>(T aFmt) where T : IJFmtFormater
         {
-            CJFmtFormater wFmt = new CJFmtFormater();
-            wFmt.setUserDateFormat(1, "/", 1960);
-            wFmt.setUserDecimalSep(".");
-            wFmt.setUserThousandSep(",");
-            wFmt.setMonthList(MONTHS);
-            return wFmt;
+            aFmt.setUserDateFormat(1, "/", 1960);
+            aFmt.setUserDecimalSep(".");
+            aFmt.setUserThousandSep(",");
+            aFmt.setMonthList(MONTHS);
+            return aFmt;
         }
 
-        private static CJFmtFormaterPublic newPublic()
-        {
-            CJFmtFormaterPublic wPub = new CJFmtFormaterPublic();
-            wPub.setUserDateFormat(1, "/", 1960);
-            wPub.setUserDecimalSep(".");
-            wPub.setUserThousandSep(",");
-            wPub.setMonthList(MONTHS);
-            return wPub;
-        }
+        private static CJFmtFormater newFormater() => configure(new CJFmtFormater());
+        private static CJFmtFormaterPublic newPublic() => configure(new CJFmtFormaterPublic());
 
         [Theory]
         [InlineData("K:5A", "abc", "ABC  ", "ABC")]
