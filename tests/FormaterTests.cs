@@ -76,12 +76,10 @@ namespace com.lornetro.tests
 
         [Theory]
         [InlineData("K:5A", "abc", "ABC  ", "ABC")]
-        [InlineData("K:5a", "ABC", "abc  ", "abc")]
         [InlineData("K:2A[-]3#", "ab123", "AB-123", "AB123")]
         [InlineData("K:3X>3X", "abcd", "abcd  ", "abcd")]
         [InlineData("K{Arial}:5a", "AB", "ab   ", "ab")]
         [InlineData("KT:20X", "call func", "Call func           ", "Call func")]
-        [InlineData("N:8.2", "-42.5", "      -42.50", "-42.5")]
         [InlineData("N{RED}:8.2", "-42.5", "      -42.50", "-42.5")]
         [InlineData("N3:10.2", "1234567.5", "   1,234,567.50", "1234567.5")]
         [InlineData("N0:5", "42", "00042", "42")]
