@@ -84,6 +84,7 @@ namespace com.lornetro.tests
         [InlineData("N3:10.2", "1234567.5", "   1,234,567.50", "1234567.5")]
         [InlineData("N0:5", "42", "00042", "42")]
         [InlineData("N:3.2##", "1.234", "  1.234", "1.234")]
+        [InlineData("N:8.2", "-0.00", "       -0.00", "0")]
         [InlineData("N:10F", "1234.5678", "  1234.5678", "1234.5678")]
         [InlineData("D:DD[/]MM[/]YY", "19611225", "25/12/61", "19611225")]
         [InlineData("D:DD[/]MM[/]YY", "20591225", "25/12/59", "20591225")]
@@ -130,6 +131,7 @@ namespace com.lornetro.tests
             wFmt.setUserThousandSep(".");
             Assert.Equal("   1.234.567,50", wFmt.formatField("N3:10.2", "1234567.5", true));
             Assert.Equal("1234567.5", wFmt.unformatField("N3:10.2", "1.234.567,50", true));
+            Assert.Equal("   1.234.567,50", wFmt.formatField("N3:10.2", "1.234.567,50", false));
 
             wFmt.setMonthList(MONTHS.Split(';'));
             wFmt.setOneMonth(12, "Dezember");
@@ -139,6 +141,7 @@ namespace com.lornetro.tests
             wFmt.setVOn(true);
             wFmt.setZOn(true);
             Assert.Equal("ab", wFmt.formatField("K:6X", "ab", true));
+            Assert.Equal("ab", wFmt.formatField("Kv4:8X", "a b", true));
             Assert.Equal("", wFmt.formatField("DZ:DD[/]MM[/]YYYY", "15991231", true));
             wFmt.setVOn(false);
             Assert.Equal("ab    ", wFmt.formatField("K:6X", "ab", true));
@@ -163,11 +166,19 @@ namespace com.lornetro.tests
         [InlineData(true, "D{BRONZE}:DD[/]MM[/]YYYY", "15991231", "NULL or empty dates are not allowed.")]
         [InlineData(false, "D:DD[/]MMM[/]YYYY", "29/XYZ/2024", "Bad month value[XYZ]")]
         [InlineData(false, "D:DD[/]MMMM[/]YYYY", "29/Xxxx/2024", "Bad month value[Xxxx]")]
+        [InlineData(false, "D:DD[/]MM[/]YYYY", "25/12/    ", "Bad year value[    ]")]
         public void refusesBadDescriptorsAndValues(bool aFormat, string aFmt, string aValue, string aMessage)
         {
             CJFmtFormater wFmt = newFormater();
             CJFmtException wErr = Assert.Throws<CJFmtException>(() => aFormat ? wFmt.formatField(aFmt, aValue, true) : wFmt.unformatField(aFmt, aValue, true));
             Assert.Contains(aMessage, wErr.Message);
+        }
+
+        [Fact]
+        public void dateCheckUnformatListsTheMissingParts()
+        {
+            new CJFmtDate(25, 12, 2006).checkUnformat();
+            Assert.Contains("Bad date [No month, year found]", Assert.Throws<CJFmtException>(() => new CJFmtDate(25, -1, -1).checkUnformat()).Message);
         }
 
         [Fact]

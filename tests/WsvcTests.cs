@@ -88,6 +88,12 @@ namespace com.lornetro.tests
             wViewer.traceEndStep();
             wViewer.traceEndStep();
             Assert.Equal(new[] { "Begin a", "  01234567", "  89AB", "  x", "  Begin -", "    k=[v]", "  End -", "End a" }, wViewer.pLines);
+
+            CTestViewer wNarrow = new CTestViewer();
+            wNarrow.setSizeLine(1);
+            wNarrow.traceBeginStep("s");
+            wNarrow.traceWrite("xyz");
+            Assert.Equal("  xyz", wNarrow.pLines[wNarrow.pLines.Count - 1]);
         }
 
         [Fact]

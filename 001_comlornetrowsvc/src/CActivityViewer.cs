@@ -46,7 +46,7 @@ namespace com.lornetro.wsvc
             int wSizeMaxRestant = pSizeLine - wPreffix.Length;
 
             int wLenToTrace = aLine.Length;
-            if (wLenToTrace <= wSizeMaxRestant)
+            if (wLenToTrace <= wSizeMaxRestant || wSizeMaxRestant < 1)
             {
                 writeLine(wPreffix + aLine);
                 return;

@@ -99,11 +99,10 @@ public class CServiceObdelixSubProgram:CObdelixSubProgramXmlService  {
     /// <remarks/>
     [PostFormExtensionAttribute(traceon=true)]
     [System.Web.Services.Protocols.SoapHeaderAttribute("CObdelixCallingContextValue")]
-    [System.Web.Services.Protocols.SoapRpcMethodAttribute("http://www.lornetro.com/WSS/runXml", RequestNamespace="http://www.lornetro.com/WSS", ResponseNamespace="http://www.lornetro.com/WSS", ResponseElementName="getDescriptionResponse")]
+    [System.Web.Services.Protocols.SoapRpcMethodAttribute("http://www.lornetro.com/WSS/getDescription", RequestNamespace="http://www.lornetro.com/WSS", ResponseNamespace="http://www.lornetro.com/WSS", ResponseElementName="getDescriptionResponse")]
     [return: System.Xml.Serialization.XmlElementAttribute("getDescriptionReturn", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
     public CObdelixResultXml getDescription(string publicName) {
 		if (pActivityViewerOn) pActivityViewer.traceBeginStep("getDescription");
-        // The SOAP action attribute above reuses the runXml action for this getDescription call.
         object[] results = this.Invoke("getDescription", new object[] {
                     publicName});
 		// consigner le résultat du web-service

@@ -20,7 +20,7 @@ namespace com.lornetro.wsvc.stubs
         private static readonly XNamespace XSI = "http://www.w3.org/2001/XMLSchema-instance";
 
         /// <summary>
-        /// The operations each service answers; any other is a SOAP fault.
+        /// The operations each service answers; any other, or a SOAPAction naming another, is a SOAP fault.
         /// </summary>
         private static readonly Dictionary<string, string[]> SERVICES = new Dictionary<string, string[]>
         {
@@ -75,7 +75,7 @@ namespace com.lornetro.wsvc.stubs
                     if (!SERVICES.ContainsKey(wService))
                         wCtx.Response.StatusCode = 404;
                     else
-                        reply(wCtx.Response, 200, call(wService, XDocument.Parse(wText)));
+                        reply(wCtx.Response, 200, call(wService, wCtx.Request.Headers["SOAPAction"], XDocument.Parse(wText)));
                 }
                 catch (Exception e)
                 {
@@ -113,13 +113,15 @@ namespace com.lornetro.wsvc.stubs
             return wHref == null ? aElement : aBody.Descendants().First(e => (string)e.Attribute("id") == wHref.Substring(1));
         }
 
-        private XElement call(string aService, XDocument aRequest)
+        private XElement call(string aService, string aAction, XDocument aRequest)
         {
             XElement wBody = aRequest.Root.Element(SOAP + "Body");
             XElement wOp = wBody.Elements().First();
             string wName = wOp.Name.LocalName;
             if (!SERVICES[aService].Contains(wName))
                 throw new InvalidOperationException("Unknown operation [" + wName + "] for service [" + aService + "]");
+            if (aAction != null && aAction.Trim('"') != TNS.NamespaceName + "/" + wName)
+                throw new InvalidOperationException("SOAPAction [" + aAction + "] does not match operation [" + wName + "]");
             Func<string, XElement> wArg = n => wOp.Element(n) == null ? null : deref(wBody, wOp.Element(n));
             CResult wRes;
 

@@ -128,10 +128,10 @@ namespace com.lornetro.x3.formaterJ
 		public virtual void  checkUnformat()
 		{
 			System.Text.StringBuilder errorStr = new System.Text.StringBuilder();
-			if (hasDay())errorStr.Append("day");
-			if (hasMonth())
+			if (!hasDay())errorStr.Append("day");
+			if (!hasMonth())
 				errorStr.Append((errorStr.Length == 0)?"":", ").Append("month");
-			else if (hasYear())errorStr.Append((errorStr.Length == 0)?"":", ").Append("year");
+			if (!hasYear())errorStr.Append((errorStr.Length == 0)?"":", ").Append("year");
 
 			// Raises through errorPostStatic whenever the message collected above is not empty.
 			if (errorStr.Length != 0)

@@ -59,7 +59,7 @@ namespace com.lornetro.x3.formaterJ
 				char c = aValue[i];
 				
 				// Saute les separateurs:
-				if (sep != NULL_CHAR)
+				if (sep != NULL_CHAR || c == '/')
 					while ((c == sep || c == '/') && i < len)
 					{
 						i++;

@@ -263,10 +263,14 @@ namespace com.lornetro.x3.formaterJ
 					}
 				}
 			}
-			// Begin and end trimming reads aValue, not result, so in modes '0' to '2' it replaces
-			// nothing set above; those blocks only act for '3' to '5'.
+			// Begin and end trimming then acts on the result of modes '3' to '5', if any.
 			if (this.vireBlancsBegin() || this.vireBlancsEnd(aCtx))
 			{
+				if (result != null)
+				{
+					aValue = result;
+					len = aValue.Length;
+				}
 				int begin = 0;
 				if (this.vireBlancsBegin())
 				{

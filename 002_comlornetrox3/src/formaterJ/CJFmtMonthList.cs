@@ -77,7 +77,7 @@ namespace com.lornetro.x3.formaterJ
 
 		public virtual System.String getMonth(int aMonth)
 		{
-			if (isValid() && aMonth > 0 && aMonth <= 12)
+			if (isValid() && aMonth > 0 && aMonth <= pMonthList.Length)
 			{
 				return pMonthList[aMonth - 1];
 			}
@@ -136,7 +136,7 @@ namespace com.lornetro.x3.formaterJ
 		/// </summary>
 		private void  removeMonth(int aNumIdx)
 		{
-            if (aNumIdx >= 0 && aNumIdx < 12 && pMonthList[aNumIdx] != null)
+            if (aNumIdx >= 0 && aNumIdx < pMonthList.Length && pMonthList[aNumIdx] != null)
 			{
 				System.String lMonth = pMonthList[aNumIdx];
 				int lMonthLen = lMonth.Length;
@@ -161,7 +161,7 @@ namespace com.lornetro.x3.formaterJ
 		
 		public virtual void setOneMonth(int aNum, System.String aMonth)
 		{
-			if (aNum < 1 || aNum > 12)
+			if (aNum < 1 || aNum > 12 || aNum > pMonthList.Length)
 			{
 				errorPost("Bad month number [" + aNum + "][" + aMonth + "]");
 			}

@@ -89,7 +89,7 @@ namespace com.lornetro.x3.formaterJ
 		
 		public virtual bool isZero()
 		{
-            if (pIntegerPart.Length == 0)
+            if (pIntegerPart.Length == 0 || pIntegerPart.ToString() == "0")
                 return decimalPartIsZero();
             
             return false;

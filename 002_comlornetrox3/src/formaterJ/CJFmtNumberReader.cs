@@ -6,8 +6,9 @@ namespace com.lornetro.x3.formaterJ
 	
 	
 	/// <summary>
-	/// Reads raw stored or typed numeric text: digits, one separator ('.' or the context one), a
-	/// leading sign, blanks, thousand separators, and comments in [ ] which are ignored.
+	/// Reads raw stored or typed numeric text: digits, one separator ('.', unless it is the thousand
+	/// separator, or the context one), a leading sign, blanks, thousand separators, and comments in
+	/// [ ] which are ignored.
 	/// </summary>
 	public class CJFmtNumberReader : CJFmtObject
 	{		
@@ -56,7 +57,7 @@ namespace com.lornetro.x3.formaterJ
 					else
 						lFmtNum.readIntPartAdd(lChar);
 				}
-				else if (lChar == lDecSep || lChar == '.')
+				else if (lChar == lDecSep || (lChar == '.' && lChar != lChrTH))
 				{
 					if (lIsDecimalPart)
 						errorPostNum("Unexpected decimal separator", lChar, i);

@@ -162,9 +162,7 @@ namespace com.lornetro.x3.formaterJ.ctrl
             // Synchronized wrapper; the table is only filled here, under the type initializer
             // lock, and is read afterwards.
             FMTCTRL_OBJECTS = Hashtable.Synchronized(new Hashtable());
-            // The shared digit control carries code 'C', not '#', so its getCode/ToString and
-            // Equals differ from those of the '#' entry in the table.
-            FMT_CTRL_DIGIT = new CJFmtCtrlDigit('C');
+            FMT_CTRL_DIGIT = new CJFmtCtrlDigit('#');
             FMT_CTRL_DECSEP = new CJFmtCtrlSepDecimal('.');
             for (int i = 0; i < FMTCTRL_CODES.Length; i++)
             {
@@ -637,9 +635,7 @@ namespace com.lornetro.x3.formaterJ.ctrl
             if (mon == CJFmtObject.NULL_INT || mon < 1 || mon > 12)
                 errorPost("Bad month value[" + aValue + "]");
             aDate.setMonth(ref mon);
-            // Unlike day and year, this returns true after a successful parse, and the caller
-            // treats that as the end of unformatting.
-            return true;
+            return false;
         }
     }
 
