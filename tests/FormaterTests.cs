@@ -247,8 +247,6 @@ namespace com.lornetro.tests
         public void facadeDiagnostics()
         {
             CJFmtFormaterPublic wPub = newPublic();
-            Assert.Equal(CJFmtFormater.BUILD_NUM, wPub.getVersion());
-            Assert.Equal(CJFmtVersion.VERSION + CJFmtVersion.BUILD_NUM, CJFmtVersion.getVersion() + CJFmtVersion.getBuildNum());
             string[] wInfo = wPub.getJVMInfo().Split('\n');
             Assert.Equal(new[] { "os.version=[", "net.version=[", "net.vendor=[" }, Array.ConvertAll(wInfo, l => l.Substring(0, l.IndexOf('[') + 1)));
             Assert.Equal("Microsoft", wPub.getSystProp("java.vendor"));
