@@ -24,7 +24,6 @@ namespace com.lornetro.x3.formaterJ {
          CJFmtNumber zNumber = new CJFmtNumber();
          bool        zIsPostDecimalSepDone = false;
          char        zChar, zPreviousChar = default(char);
-         int         iPostDecimalSepIdx;
          int         zMaxIdx = aInputData.Length;
 
          int zIdx = 0;
@@ -56,8 +55,7 @@ namespace com.lornetro.x3.formaterJ {
                // A second '.' is reported at its own index. A first '.' with no digits before it,
                // as in ".5", is accepted.
                if (zIsPostDecimalSepDone) {
-                  iPostDecimalSepIdx = zIdx;
-                  errorPostNum("Unexpected decimal separator",zChar,iPostDecimalSepIdx);
+                  errorPostNum("Unexpected decimal separator",zChar,zIdx);
                   }
                else {
                   zIsPostDecimalSepDone = true;

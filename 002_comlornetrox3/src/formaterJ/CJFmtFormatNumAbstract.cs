@@ -20,7 +20,7 @@ namespace com.lornetro.x3.formaterJ
 		public static readonly char NUM_ADJUST_INT_0 = '0';
 		public static readonly char NUM_ADJUST_INT_STAR = '*';
 		
-		public static readonly System.String NUM_EMPTY_STR = new StringBuilder().ToString();
+		public static readonly System.String NUM_EMPTY_STR = "";
 		
 		private bool pSepThousand = false;
 		private bool pSignDisplayPlus = false;
@@ -75,7 +75,7 @@ namespace com.lornetro.x3.formaterJ
 
 		public virtual char optGetSepThousand(IJFmtContext aCtx)
 		{
-			return pSepThousand?aCtx.fmtCtxThousandSep():(char) CJFmtObject.NULL_CHAR;
+			return pSepThousand?aCtx.fmtCtxThousandSep():CJFmtObject.NULL_CHAR;
 		}
 
         public virtual bool optDecimalPartHasSignRight(CJFmtNumber aDecimal)
@@ -167,13 +167,13 @@ namespace com.lornetro.x3.formaterJ
 					}
 					else
 					{
-						CJFmtCtrlNum l_cfc = (CJFmtCtrlNum) lCtrl;
+						CJFmtCtrlNum lCtrlNum = (CJFmtCtrlNum) lCtrl;
 
-                        if (l_cfc.isIntegerPart())
+                        if (lCtrlNum.isIntegerPart())
                         {
                             formatInteger(lDecimal, aCtx, lBufNum);
                         }
-						else if (l_cfc.isDecimalPart())
+						else if (lCtrlNum.isDecimalPart())
 						{
 							formatDecimal(lDecimal, lBufNum);
 						}
@@ -290,7 +290,7 @@ namespace com.lornetro.x3.formaterJ
 				int lReadUpToLen = lDecimal.Length;
 				if (lReadUpToLen > lGetDecLen)
 				{
-					aBufNum.Append(lDecimal.Substring(0, (lGetDecLen) - (0)));
+					aBufNum.Append(lDecimal.Substring(0, lGetDecLen));
 				}
 				else
 				{
@@ -436,13 +436,13 @@ namespace com.lornetro.x3.formaterJ
 					}
 					else
 					{
-						CJFmtCtrlNum l_cfc = (CJFmtCtrlNum) lCtrl;
+						CJFmtCtrlNum lCtrlNum = (CJFmtCtrlNum) lCtrl;
 
-                        if (l_cfc.isIntegerPart())
+                        if (lCtrlNum.isIntegerPart())
                         {
                             lBuffIdx = unFormatInteger(lDecimal, lBuffIdx, aValue, aCtx);
                         }
-						else if (l_cfc.isDecimalPart())
+						else if (lCtrlNum.isDecimalPart())
 						{
 							lBuffIdx = unFormatDecimal(lDecimal, lBuffIdx, aValue, aCtx);
 						}

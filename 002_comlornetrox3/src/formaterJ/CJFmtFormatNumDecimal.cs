@@ -58,9 +58,7 @@ namespace com.lornetro.x3.formaterJ
 
 		protected internal override int unFormatInteger(CJFmtNumber aDecimal, int aValIdx, System.String aValue, IJFmtContext aCtx)
 		{
-			int lValIdx = base.unFormatInteger(aDecimal, aValIdx, aValue, aCtx);
-			
-			return lValIdx;
+			return base.unFormatInteger(aDecimal, aValIdx, aValue, aCtx);
 		}
 
 

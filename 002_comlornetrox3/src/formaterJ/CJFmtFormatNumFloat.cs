@@ -33,7 +33,7 @@ namespace com.lornetro.x3.formaterJ
 		    if (lDecLen + lIntLen > pLength)
 		    {
 		        if (pLength > lIntLen)
-		            return (pLength)-(lIntLen);
+		            return pLength - lIntLen;
 		        
 		        return 0;
 		    }

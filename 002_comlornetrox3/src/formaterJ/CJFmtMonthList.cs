@@ -123,7 +123,7 @@ namespace com.lornetro.x3.formaterJ
 			// month with the same prefix overwrites the earlier one.
 			for (int i = lMinNameLen; i <= lMonthLen; i++)
 			{
-				System.String lMonthByName = aMonth.Substring(0, (i) - (0)).ToUpper();
+				System.String lMonthByName = aMonth.Substring(0, i).ToUpper();
 				pMonthsByName[lMonthByName] = aMonthIdx + 1;
 			}
 			
@@ -143,7 +143,7 @@ namespace com.lornetro.x3.formaterJ
 				int lMinNameLen = (lMonthLen >= 4) ? 4 : lMonthLen;
 				for (int i = lMinNameLen; i <= lMonthLen; i++)
 				{
-					System.String lMonthByName = lMonth.Substring(0, (i) - (0)).ToUpper();
+					System.String lMonthByName = lMonth.Substring(0, i).ToUpper();
 					pMonthsByName.Remove(lMonthByName);
 				}                
 				pMonthList[aNumIdx] = null;

@@ -9,7 +9,7 @@ namespace com.lornetro.x3.formaterJ
 	/// </summary>
 	public class CJFmtNumber : CJFmtObject
 	{
-		private static readonly System.String DEC_NO_DECPART = new StringBuilder("").ToString();
+		private static readonly System.String DEC_NO_DECPART = "";
 		
 		private StringBuilder pIntegerPart = new StringBuilder();
 		private StringBuilder pDecimalPart = new StringBuilder();
@@ -47,7 +47,7 @@ namespace com.lornetro.x3.formaterJ
 			}
             
 			if (lDecPartIdx > 0 && lDecPartIdx != lDecPart.Length)
-				return lDecPart.Substring(0, (lDecPartIdx) - (0));
+				return lDecPart.Substring(0, lDecPartIdx);
 			return lDecPart;
 		}
 		

@@ -29,8 +29,7 @@ namespace com.lornetro.x3.formaterJ
 			CJFmtNumber lFmtNum = new CJFmtNumber();
 			bool lIsDecimalPart = false;
 			char lChrTH = aCtx.fmtCtxThousandSep();
-			// This is true when a thousand separator is set, despite the name.
-			bool lNoThousSep = !(lChrTH == NULL_CHAR);
+			bool lHasThousSep = lChrTH != NULL_CHAR;
 
 			char lDecSep = aCtx.fmtCtxDecimalSep();
 			
@@ -79,7 +78,7 @@ namespace com.lornetro.x3.formaterJ
 				{
 					// Blank = Accept
 				}
-				else if (lNoThousSep && (lChar == lChrTH))
+				else if (lHasThousSep && (lChar == lChrTH))
 				{
 					// pThousSep = Accept
 				}

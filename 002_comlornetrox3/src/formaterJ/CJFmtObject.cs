@@ -237,17 +237,14 @@ namespace com.lornetro.x3.formaterJ
 		public const int FTM_X3DATE_DMY = 1;
 		
 		public const int FTM_X3DATE_YMD = 2;
-		/// <summary>
-		/// Matches FTM_X3DATE_YMD.
-		/// </summary>
-		public static readonly int FTM_X3DATE_DEF_ORDER = 2;
+		public static readonly int FTM_X3DATE_DEF_ORDER = FTM_X3DATE_YMD;
 		
 		public const int FTM_X3DATE_DEF_PIVOT = 1957;
 		/// <summary>
 		/// Sentinel for "no integer"; str2Int returns it on any parse failure, so a real input of
 		/// -1 cannot be told apart from bad input.
 		/// </summary>
-		public static readonly int NULL_INT = - System.Convert.ToInt32(1);
+		public static readonly int NULL_INT = -1;
 		
 		public const int FMT_DATE_DAY_DD = 2;
 		
@@ -258,7 +255,7 @@ namespace com.lornetro.x3.formaterJ
 		public const int FMT_DATE_MONTH_MM = 2;
 		
 		public const int FMT_DATE_MONTH_MMM = 3;
-		public static readonly char NULL_CHAR = System.Convert.ToChar(0);
+		public static readonly char NULL_CHAR = '\0';
 		
 		public const char FTM_X3NUM_SEP_DEC = '.';
 		
@@ -483,7 +480,7 @@ namespace com.lornetro.x3.formaterJ
 				
 				// If every character is bad, lStart equals the length and this gives an empty
 				// string.
-				System.String lStr = aStr.Substring(lStart, (lLen1) - (lStart));
+				System.String lStr = aStr.Substring(lStart, lLen1 - lStart);
 				if (lStr.Length != 0)
 				{
 					lLen2 = lStr.Length;
@@ -494,7 +491,7 @@ namespace com.lornetro.x3.formaterJ
 						--lStart;
 					
 					// lStart ends on the last character to keep, so the kept length is lStart+1.
-					lStr = lStr.Substring(0, (lStart + 1) - (0));
+					lStr = lStr.Substring(0, lStart + 1);
 				}
 				return lStr;
 			}
@@ -532,7 +529,7 @@ namespace com.lornetro.x3.formaterJ
 			strEnd++;
 			// Returns the same instance when there is nothing to trim.
 			if (strEnd != lastLetter)
-				return aStr.Substring(0, (strEnd) - (0));
+				return aStr.Substring(0, strEnd);
 			else
 				return aStr;
 		}

@@ -110,7 +110,7 @@ namespace com.lornetro.x3.formaterJ.ctrl
 	    {
 	      char lParent;
 
-	      lParent=(char)aParents[i];
+	      lParent=aParents[i];
 	      if(!lParent.Equals(result.getCode()))
 		{
 		  CJFmtCtrl lCtrl;
