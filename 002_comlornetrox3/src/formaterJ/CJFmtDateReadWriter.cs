@@ -129,11 +129,11 @@ namespace com.lornetro.x3.formaterJ
 		public static CJFmtDateReadWriter newReaderWriter(int aSensLecture, CJFmtParserCtxDate aCtx)
 		{
 			CJFmtDateReadWriter ret = null;
-			if (aSensLecture == 0)
+			if (aSensLecture == FTM_X3DATE_MDY)
 				ret = new CJFmtDateReadWriterMDY(aCtx);
-			else if (aSensLecture == 1)
+			else if (aSensLecture == FTM_X3DATE_DMY)
 				ret = new CJFmtDateReadWriterDMY(aCtx);
-			else if (aSensLecture == 2)
+			else if (aSensLecture == FTM_X3DATE_YMD)
 				ret = new CJFmtDateReadWriterYMD(aCtx);
 			else
 				errorPostStatic("Unknown date order [" + aSensLecture + "]");
@@ -204,11 +204,11 @@ namespace com.lornetro.x3.formaterJ
 		public CJFmtDateReadWriterX3()
 		{
 			// YYYY
-			pCtrArray[0] = new CJFmtCtrlDateYear(4);
+			pCtrArray[0] = new CJFmtCtrlDateYear(FMT_DATE_YEAR_YYYY);
 			// MM
-			pCtrArray[1] = new CJFmtCtrlDateMonth(2);
+			pCtrArray[1] = new CJFmtCtrlDateMonth(FMT_DATE_MONTH_MM);
 			// DD
-			pCtrArray[2] = new CJFmtCtrlDateDay(2);
+			pCtrArray[2] = new CJFmtCtrlDateDay(FMT_DATE_DAY_DD);
 		}
 		
 		//********************************************************************

@@ -78,7 +78,7 @@ namespace com.lornetro.x3.formaterJ
 						// The value is indexed through aValue, which is only reached while pos is
 						// below the length of the non-null copy, so a null input never gets here.
 						char car = alphaCtrl.checkChar(aValue[pos], onlySpaces, this.checkCasse());
-						if (car != 0)
+						if (car != CJFmtCtrl.FMT_CTRL_KO)
 						{
 							buffer.Append(car);
 							// pos only advances on an accepted character, so after a rejected
@@ -160,7 +160,7 @@ namespace com.lornetro.x3.formaterJ
 					else
 					{
 						char checkedCar = ((CJFmtCtrlAlphaNum)ctrl).checkChar(aValue[idx], onlySpaces, this.checkCasse());
-						valid = checkedCar != '\0';
+						valid = checkedCar != CJFmtCtrl.FMT_CTRL_KO;
 						// A blank the control rejects is still accepted but never kept, so
 						// unfilled mask positions vanish instead of raising an error.
 						if (!valid && car == ' ')

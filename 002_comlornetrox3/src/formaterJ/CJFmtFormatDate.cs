@@ -132,7 +132,7 @@ namespace com.lornetro.x3.formaterJ
 				if (aX3Data)
 				{
 					// An empty date is stored as this fixed value rather than "".
-					return "15991231";
+					return CJFmtDate.X3NULL_STR;
 				}
 				return "";
 			}
@@ -190,12 +190,12 @@ namespace com.lornetro.x3.formaterJ
 		protected internal override bool parseFormatCheck(char aChar, CJFmtParserCtx aParseCtx, IJFmtContext aFmtCtx)
 		{
 			// Only Y, M and D may appear in a date mask.
-			if((aChar == 89) || (aChar == 77))
+			if((aChar == F_FRM_YEAR) || (aChar == F_FRM_MONTH))
 			{
 					return true;
 			}
 			
-			if(aChar == 68)
+			if(aChar == F_FRM_DAY)
 			{
 					return true;
 			}
@@ -208,17 +208,17 @@ namespace com.lornetro.x3.formaterJ
 			int len = dateCtx.getLengthDay();
 			// Day parts must be exactly 2 characters, months at least 2, and years 2 or 4; a
 			// length of 0 means the part is absent.
-			if (len != 0 && len != 2)
+			if (len != 0 && len != FMT_DATE_DAY_DD)
 			{
 				this.errorPostFormat("Bad day format");
 			}
 			len = dateCtx.getLengthMonth();
-			if (len != 0 && len < 2)
+			if (len != 0 && len < FMT_DATE_MONTH_MM)
 			{
 				this.errorPostFormat("Bad month format");
 			}
 			len = dateCtx.getLengthYear();
-			if (len != 0 && len != 2 && len != 4)
+			if (len != 0 && len != FMT_DATE_YEAR_YY && len != FMT_DATE_YEAR_YYYY)
 			{
 				this.errorPostFormat("Bad year format");
 			}
@@ -254,13 +254,13 @@ namespace com.lornetro.x3.formaterJ
 			System.String order;
 			switch (val_2)
 			{
-				case 0:
+				case FTM_X3DATE_MDY:
 					order = "MDY";
 					break;
-				case 1:
+				case FTM_X3DATE_DMY:
 					order = "DMY";
 					break;
-				case 2:
+				case FTM_X3DATE_YMD:
 					order = "YMD";
 					break;
 				default:

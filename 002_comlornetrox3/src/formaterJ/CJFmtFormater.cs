@@ -165,7 +165,7 @@ public class CJFmtFormater : CJFmtObject, IJFmtContext, IFormater, IDescriber, I
 	public virtual char fmtCtxDecimalSep()
 	{
 		// Falls back to '.' when unset, matching the default used by setUserDecimalSep.
-		return (!(pDecimalSep == NULL_CHAR)) ? pDecimalSep : '.';
+		return (pDecimalSep != NULL_CHAR) ? pDecimalSep : '.';
 	}
 
 	public virtual char fmtCtxDateSep()
@@ -233,16 +233,16 @@ public class CJFmtFormater : CJFmtObject, IJFmtContext, IFormater, IDescriber, I
 
 	public virtual StringBuilder addDescrInSB(StringBuilder aSB)
 	{
-		addInStringDescr(aSB, "Typ", getKindLabel());
-		addInStringDescr(aSB, "VOn", pVOn);
-		addInStringDescr(aSB, "ZOn", pZOn);
-		addInStringDescr(aSB, "DecimalSep", Convert.ToString(fmtCtxDecimalSep()));
+		addInStringDescr(aSB, LABEL_KIND, getKindLabel());
+		addInStringDescr(aSB, LABEL_VON, pVOn);
+		addInStringDescr(aSB, LABEL_ZON, pZOn);
+		addInStringDescr(aSB, LABEL_DECSEP, Convert.ToString(fmtCtxDecimalSep()));
 		// An unset thousand separator is shown as empty instead of NULL_CHAR.
-		addInStringDescr(aSB, "ThousandSep", hasFmtCtxThousandSep() ? fmtCtxThousandSep().ToString() : "");
-		addInStringDescr(aSB, "DateOrder", getLabelDateOrder());
-		addInStringDescr(aSB, "DateSep.", getLabelDateSep());
-		addInStringDescr(aSB, "DatePivot", getLabelDatePivot());
-		addInStringDescr(aSB, "MonthsList", getLabelMonthList());
+		addInStringDescr(aSB, LABEL_THOUSANDSEP, hasFmtCtxThousandSep() ? fmtCtxThousandSep().ToString() : "");
+		addInStringDescr(aSB, LABEL_DATEORDER, getLabelDateOrder());
+		addInStringDescr(aSB, LABEL_DATESEP, getLabelDateSep());
+		addInStringDescr(aSB, LABEL_DATEPIVOT, getLabelDatePivot());
+		addInStringDescr(aSB, LABEL_MONTHS, getLabelMonthList());
 		pFmtCtrlDynList.addDescrInSB(aSB);
 		return aSB;
 	}
@@ -281,7 +281,7 @@ public class CJFmtFormater : CJFmtObject, IJFmtContext, IFormater, IDescriber, I
 
 	public override string ToString()
 	{
-		return toStringDescr().ToString();
+		return toStringDescr();
 	}
 
 	public virtual bool traverseChilds(ITraverser aTraverser)
@@ -540,8 +540,7 @@ public class CJFmtFormater : CJFmtObject, IJFmtContext, IFormater, IDescriber, I
 
 	public virtual string getVersion()
 	{
-		// Returns the same text as BUILD_NUM.
-		return "15w-2007,01,16-15:16:31";
+		return BUILD_NUM;
 	}
 
 	public virtual string getLastException()
@@ -573,7 +572,7 @@ public class CJFmtFormaterPublic : IJFmtFormater, IObjectSafety
 
 	public void GetInterfaceSafetyOptions(ref Guid riid, out int supportedOptions, out int enabledOptions)
 	{
-		supportedOptions = (enabledOptions = 3);
+		supportedOptions = (enabledOptions = (int)ObjectSafetyFlags.SafeForScripting);
 	}
 
 	public void SetInterfaceSafetyOptions(ref Guid riid, int optionSetMask, int enabledOptions)

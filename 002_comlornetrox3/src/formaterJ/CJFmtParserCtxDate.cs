@@ -149,20 +149,20 @@ namespace com.lornetro.x3.formaterJ {
          if (pCurrent.getChar() == 'D') {
             // The Done flag is set even when the length is rejected.
             pDayDone = true;
-            zResult  = pDayCpt == 2;
+            zResult  = pDayCpt == FMT_DATE_DAY_DD;
             if (zResult)
                appendFmtCtrl(pDayCpt, pCurrent);
             }
          else if (pCurrent.getChar() == 'M') {
             pMonthDone = true;
             // Any month length of 2 or more is accepted.
-            zResult    = (pMonthCpt == 2) || (pMonthCpt == 3) || pMonthCpt > 3;
+            zResult    = (pMonthCpt == FMT_DATE_MONTH_MM) || (pMonthCpt == FMT_DATE_MONTH_MMM) || pMonthCpt > FMT_DATE_MONTH_MMM;
             if (zResult)
                appendFmtCtrl(pMonthCpt, pCurrent);
             }
          else if (pCurrent.getChar() == 'Y') {
             pYearDone = true;
-            zResult   = pYearCpt == 2 || pYearCpt == 4;
+            zResult   = pYearCpt == FMT_DATE_YEAR_YY || pYearCpt == FMT_DATE_YEAR_YYYY;
             if (zResult)
                appendFmtCtrl(pYearCpt, pCurrent);
             }

@@ -510,14 +510,14 @@ namespace com.lornetro.x3.formaterJ.ctrl
                 {
                     // aMonthNumeric forces digits even for MMM or longer formats, so unformatted
                     // output is always "01".."12".
-                    if (pFormatLen == 2 || aMonthNumeric)
+                    if (pFormatLen == FMT_DATE_MONTH_MM || aMonthNumeric)
                     {
                         // '01' format for month
                         if (month < 10)
                             aBuffer.Append('0');
                         aBuffer.Append(month);
                     }
-                    else if (pFormatLen == 3)
+                    else if (pFormatLen == FMT_DATE_MONTH_MMM)
                     {
                         // 'JAN' format for month
                         aBuffer.Append(SHORTMONTH_BYNUM[month - 1]);
@@ -605,10 +605,10 @@ namespace com.lornetro.x3.formaterJ.ctrl
         {
             int mon = CJFmtObject.NULL_INT;
 
-            if (pFormatLen == 2)
+            if (pFormatLen == FMT_DATE_MONTH_MM)
                 // '01' format for month
                 mon = CJFmtObject.str2Int(aValue);
-            else if (pFormatLen == 3)
+            else if (pFormatLen == FMT_DATE_MONTH_MMM)
                 // 'JAN' format for month
                 mon = (int?)CJFmtCtrlDate.SHORTMONTH_BYLAB[aValue.ToUpper()] ?? CJFmtObject.NULL_INT;
             else
@@ -700,7 +700,7 @@ namespace com.lornetro.x3.formaterJ.ctrl
             {
                 int fullYear = aDate.getYear();
                 int century = fullYear / 100;
-                if (pFormatLen == 2)
+                if (pFormatLen == FMT_DATE_YEAR_YY)
                 {
                     // remove century 98 <--> 1998
                     int year = fullYear - century * 100;

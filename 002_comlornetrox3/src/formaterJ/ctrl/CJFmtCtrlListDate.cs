@@ -52,10 +52,10 @@ namespace com.lornetro.x3.formaterJ.ctrl
       // Order 1 is day/month/year and 2 is year/month/day. Any other value gives month/day/year.
       switch(lOrder)
 	{
-	case 1 :
+	case FTM_X3DATE_DMY :
 	  lPosDay=0; lPosMonth=1; lPosYear=2;
 	  break;
-	case 2 :
+	case FTM_X3DATE_YMD :
 	  lPosYear =0;lPosMonth=1;lPosDay=2;
 	  break;
 	default :
@@ -103,7 +103,7 @@ namespace com.lornetro.x3.formaterJ.ctrl
 		{
 		  lSB.Append('Y').Append('Y');
 		  // A year longer than 2 gets four Y's; otherwise it gets two.
-		  if(lFmtTime.getFormatLen()>2) 
+		  if(lFmtTime.getFormatLen()>FMT_DATE_YEAR_YY) 
 		    lSB.Append('Y').Append('Y');
 		}
 	      added++;
