@@ -3,14 +3,14 @@ using System;
 namespace com.lornetro.x3.formaterJ
 {
 	/// <summary>
-	/// Description r?sum?e de CJFmtAttribute.
+	/// Description résumée de CJFmtAttribute.
 	/// </summary>
 	internal class CJFmtAttribute : CJFmtObject
 	{
 		/// <summary>
 		/// Only the comma separates attributes.
 		/// </summary>
-		private static readonly String ATTR_DELIMS = ((Char) ',').ToString();
+		private static readonly String ATTR_DELIMS = F_STRUCT_ATTRIBSEP.ToString();
 		/// <summary>
 		/// At most eleven attributes are kept; any further tokens are ignored.
 		/// </summary>
@@ -29,9 +29,9 @@ namespace com.lornetro.x3.formaterJ
 			String lMessage = null;
 			// The closing brace is found from the start of aOptions, not from aIdx. aIdx must not
 			// lie past it, or Substring throws.
-			int lIndexEnd = aOptions.IndexOf('}');
+			int lIndexEnd = aOptions.IndexOf(F_STRUCT_ATTRIBEND);
 			if (lIndexEnd == -1)
-				lMessage = "No end delimeter found ["+((Char)'}')+"]";
+				lMessage = "No end delimeter found ["+F_STRUCT_ATTRIBEND+"]";
 			else
 			{
 				int lIndex = 0;

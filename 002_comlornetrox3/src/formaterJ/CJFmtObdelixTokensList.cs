@@ -4,12 +4,12 @@ using System.Collections;
 namespace com.lornetro.x3.formaterJ
 {
 	/// <summary>
-	/// Description r?sum?e de CJFmtObdelixTokensList.
+	/// Description résumée de CJFmtObdelixTokensList.
 	/// </summary>
 	public class CJFmtObdelixTokensList : CJFmtObject
 	{
 		/// <summary>
-		/// Liste synchronis?e des tokens lornetro
+		/// Liste synchronisée des tokens lornetro
 		/// </summary>
 		private static readonly Hashtable pObdelixList;
 
@@ -22,9 +22,9 @@ namespace com.lornetro.x3.formaterJ
 		}
 
 		/// <summary>
-		/// V?rifie l'existence d'un token lornetro
+		/// Vérifie l'existence d'un token lornetro
 		/// </summary>
-		/// <param name="aStr">Token ? rechercher</param>
+		/// <param name="aStr">Token à rechercher</param>
 		/// <returns>TRUE, le token existe, sinon FALSE</returns>
 		public static Boolean obdelixExistsToken(String aStr)
 		{
@@ -36,7 +36,7 @@ namespace com.lornetro.x3.formaterJ
 		/// <summary>
 		/// Retourne la description d'un token lornetro
 		/// </summary>
-		/// <param name="aStr">Token recherch?</param>
+		/// <param name="aStr">Token recherché</param>
 		/// <returns>Retourne la description du token lornetro. Null si le token n'existe pas.</returns>
 		public static String obdelixGetToken(String aStr)
 		{
