@@ -342,15 +342,15 @@ namespace com.lornetro.x3.formaterJ
 					{
 						char fmtType = aFormatDescr[i];
 						i++;
-						System.Text.StringBuilder fmtStr = new System.Text.StringBuilder().Append(fmtType);
-						System.Text.StringBuilder fmtOptionStr = null;
+						System.Text.StringBuilder optionBuf = new System.Text.StringBuilder().Append(fmtType);
+						System.Text.StringBuilder formatBuf = null;
 						
 						// Analyse des options de formatage:
 						for (int j = i; j < len; j++)
 						{
 							char c = aFormatDescr[j];
 							
-							if (fmtOptionStr != null)
+							if (formatBuf != null)
 							{
 								// '>' after the ':' is allowed only for type K.
 								if (c == '>' && fmtType != 'K')
@@ -359,18 +359,18 @@ namespace com.lornetro.x3.formaterJ
 									break;
 								}
 								
-								fmtOptionStr.Append(c);
+								formatBuf.Append(c);
 							}
-							else if (fmtOptionStr == null && c == ':')
-								fmtOptionStr = new System.Text.StringBuilder();
+							else if (formatBuf == null && c == ':')
+								formatBuf = new System.Text.StringBuilder();
 							else
-								fmtStr.Append(c);
+								optionBuf.Append(c);
 						}
 						// Contruit et retourne l'objet CJFmtFormat
-						if (err == null && fmtOptionStr != null && fmtOptionStr.Length != 0)
+						if (err == null && formatBuf != null && formatBuf.Length != 0)
 						{
-							System.String fmtStr2 = fmtStr.ToString();
-							System.String fmtOptionStr2 = fmtOptionStr.ToString();
+							System.String optionStr = optionBuf.ToString();
+							System.String formatStr = formatBuf.ToString();
 
 							switch (fmtType)
 							{
@@ -379,7 +379,7 @@ namespace com.lornetro.x3.formaterJ
 								//	  * Alpha N U M E R I C Formater *
 								//	  ************************************
 								case 'K': 
-									ret = CJFmtFormatAlphaNum.newFormat(aCtx, visible, aFormatDescr, fmtStr2, fmtOptionStr2, aInputFmt);
+									ret = CJFmtFormatAlphaNum.newFormat(aCtx, visible, aFormatDescr, optionStr, formatStr, aInputFmt);
 									break;
 								
 								
@@ -387,25 +387,25 @@ namespace com.lornetro.x3.formaterJ
 								// * Decimal F L O A T I N G Formater *
 								//  ************************************
 								case 'N': 
-									// For type N the option string picks float when an 'F' is
+									// For type N the format string picks float when an 'F' is
 									// followed by the end or by '['. For example, "10F" or "F[2]"
 									// selects float, while "F2" selects decimal. Only the first
 									// 'F' is looked at.
-									int idx = fmtOptionStr2.IndexOf('F');
+									int idx = formatStr.IndexOf('F');
 									bool isFormatFloat = false;
 									
 									if (idx != - 1)
 									{
-										isFormatFloat = idx == fmtOptionStr2.Length - 1;
+										isFormatFloat = idx == formatStr.Length - 1;
 										
 										if (!isFormatFloat)
-											isFormatFloat = fmtOptionStr2[idx + 1] == '[';
+											isFormatFloat = formatStr[idx + 1] == '[';
 									}
 									
 									if (isFormatFloat)
-										ret = CJFmtFormatNumFloat.newFormat(aCtx, visible, aFormatDescr, fmtStr2, fmtOptionStr2, aInputFmt);
-									else if (! isFormatFloat)
-										ret = CJFmtFormatNumDecimal.newFormat(aCtx, visible, aFormatDescr, fmtStr2, fmtOptionStr2, aInputFmt);
+										ret = CJFmtFormatNumFloat.newFormat(aCtx, visible, aFormatDescr, optionStr, formatStr, aInputFmt);
+									else
+										ret = CJFmtFormatNumDecimal.newFormat(aCtx, visible, aFormatDescr, optionStr, formatStr, aInputFmt);
 									break;
 								
 								
@@ -413,7 +413,7 @@ namespace com.lornetro.x3.formaterJ
 								//		 * D A T E   Formater *
 								//		  ************************************
 								case 'D': 
-									ret = CJFmtFormatDate.newFormat(aCtx, visible, aFormatDescr, fmtStr2, fmtOptionStr2, aInputFmt);
+									ret = CJFmtFormatDate.newFormat(aCtx, visible, aFormatDescr, optionStr, formatStr, aInputFmt);
 									break;
 								
 								//     *************************************

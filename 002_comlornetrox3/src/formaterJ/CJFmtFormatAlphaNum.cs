@@ -337,33 +337,33 @@ namespace com.lornetro.x3.formaterJ
 			com.lornetro.x3.formaterJ.SupportClass.Tokenizer st = new com.lornetro.x3.formaterJ.SupportClass.Tokenizer(aValue.ToString());
 			while (st.HasMoreTokens())
 			{
-				System.String val_1 = st.NextToken();
-				if (CJFmtObdelixTokensList.obdelixExistsToken(val_1))
+				System.String token = st.NextToken();
+				if (CJFmtObdelixTokensList.obdelixExistsToken(token))
 				{
-					this.errorPostFormat("Lornetro tokens are forbidden [" + val_1 + "]");
+					this.errorPostFormat("Lornetro tokens are forbidden [" + token + "]");
 				}
 			}
 		}
 		protected internal virtual System.Text.StringBuilder checkL4GTokenize(System.Text.StringBuilder aValue)
 		{
-			System.Text.StringBuilder val_1 = new System.Text.StringBuilder();
+			System.Text.StringBuilder result = new System.Text.StringBuilder();
 			// Delimiters are returned as tokens, so rebuilding keeps the separators and only known
 			// tokens are replaced.
 			com.lornetro.x3.formaterJ.SupportClass.Tokenizer st = new com.lornetro.x3.formaterJ.SupportClass.Tokenizer(aValue.ToString(), "\n\r (", true);
 			while (st.HasMoreTokens())
 			{
-				System.String val_2 = st.NextToken();
-				System.String val_3 = CJFmtObdelixTokensList.obdelixGetToken(val_2);
-				if (val_3 == null)
+				System.String token = st.NextToken();
+				System.String keyword = CJFmtObdelixTokensList.obdelixGetToken(token);
+				if (keyword == null)
 				{
-					val_1.Append(val_2);
+					result.Append(token);
 				}
 				else
 				{
-					val_1.Append(val_3);
+					result.Append(keyword);
 				}
 			}
-			return val_1;
+			return result;
 		}
 		protected internal override CJFmtParserCtx parseFormatNewCtx()
 		{
@@ -434,13 +434,13 @@ namespace com.lornetro.x3.formaterJ
 		}
 		public override System.Text.StringBuilder toStringBuffer()
 		{
-			System.Text.StringBuilder val_1 = base.toStringBuffer();
-			val_1.Append("VireBlanc[").Append(this.vireBlancs()).Append("]");
-			val_1.Append("-AdjustLeft[").Append(this.pLeftAlign).Append("]");
-			val_1.Append("-L4GTokenize[").Append(this.pL4GTokenize).Append("]");
-			val_1.Append("-L4GNoTokens[").Append(this.pL4GNoTokens).Append("]");
-			val_1.Append("-CheckCasse[").Append(this.pCheckCasse).Append("]").Append("\n");
-			return val_1;
+			System.Text.StringBuilder sb = base.toStringBuffer();
+			sb.Append("VireBlanc[").Append(this.vireBlancs()).Append("]");
+			sb.Append("-AdjustLeft[").Append(this.pLeftAlign).Append("]");
+			sb.Append("-L4GTokenize[").Append(this.pL4GTokenize).Append("]");
+			sb.Append("-L4GNoTokens[").Append(this.pL4GNoTokens).Append("]");
+			sb.Append("-CheckCasse[").Append(this.pCheckCasse).Append("]").Append("\n");
+			return sb;
 		}
 		/// <summary>
 		/// The first option letter may choose a subclass and is removed before parsing; for 'R' the
@@ -448,53 +448,53 @@ namespace com.lornetro.x3.formaterJ
 		/// </summary>
 		public static CJFmtFormat newFormat(IJFmtContext aCtx, bool aIsVisible, System.String aDescrStr, System.String aOptionStr, System.String aFormatStr, bool aInputFmt)
 		{
-			CJFmtFormatAlphaNum val_3 = null;
-			int val_4 = 0;
+			CJFmtFormatAlphaNum format = null;
+			int optionStart = 0;
 			if (aOptionStr.Length > 0)
 			{
 				switch (aOptionStr[0])
 				{
 					case 'H':
-						val_3 = new CJFmtFormatAlphaNumHelp(aIsVisible, aDescrStr);
-						val_4++;
+						format = new CJFmtFormatAlphaNumHelp(aIsVisible, aDescrStr);
+						optionStart++;
 						break;
 					case 'R':
 						if (aOptionStr.Length >= 2)
 						{
-							val_3 = new CJFmtFormatAlphaNumRtf(aIsVisible, aDescrStr, aOptionStr[1]);
-							val_4 += 2;
+							format = new CJFmtFormatAlphaNumRtf(aIsVisible, aDescrStr, aOptionStr[1]);
+							optionStart += 2;
 						}
 						break;
 					case '@':
-						val_3 = new CJFmtFormatAlphaNumL4G(aIsVisible, aDescrStr);
-						val_4++;
+						format = new CJFmtFormatAlphaNumL4G(aIsVisible, aDescrStr);
+						optionStart++;
 						break;
 					case 'U':
-						val_3 = new CJFmtFormatAlphaNumExec(aIsVisible, aDescrStr);
-						val_4++;
+						format = new CJFmtFormatAlphaNumExec(aIsVisible, aDescrStr);
+						optionStart++;
 						break;
 					case 'V':
-						val_3 = new CJFmtFormatAlphaNumStyle(aIsVisible, aDescrStr);
-						val_4++;
+						format = new CJFmtFormatAlphaNumStyle(aIsVisible, aDescrStr);
+						optionStart++;
 						break;
 					case 'W':
-						val_3 = new CJFmtFormatAlphaNumLabel(aIsVisible, aDescrStr);
-						val_4++;
+						format = new CJFmtFormatAlphaNumLabel(aIsVisible, aDescrStr);
+						optionStart++;
 						break;
 					case 'I':
-						val_3 = new CJFmtFormatAlphaNumImage(aIsVisible, aDescrStr);
-						val_4++;
+						format = new CJFmtFormatAlphaNumImage(aIsVisible, aDescrStr);
+						optionStart++;
 						break;
 					default:
 						break;
 				}
 			}
-			if (val_3 == null)
+			if (format == null)
 			{
-				val_3 = new CJFmtFormatAlphaNum(aIsVisible, aDescrStr);
+				format = new CJFmtFormatAlphaNum(aIsVisible, aDescrStr);
 			}
-			val_3.parse(aCtx, aOptionStr.Substring(val_4), aFormatStr, aInputFmt);
-			return val_3;
+			format.parse(aCtx, aOptionStr.Substring(optionStart), aFormatStr, aInputFmt);
+			return format;
 		}
 	}
 }

@@ -23,7 +23,7 @@ namespace com.lornetro.x3.formaterJ
 			System.String result = null;
 			try
 			{
-				CJFmtDate date = getDateReader(aCtx:  aCtx, aX3Data:  aX3Data).read(aCtx, aValue);
+				CJFmtDate date = getDateReader(aCtx, aX3Data).read(aCtx, aValue);
 				if (this.checkDateEmpty(date))
 				{
 					// An error is posted for an empty date unless option 'Z' was given, yet
@@ -140,7 +140,7 @@ namespace com.lornetro.x3.formaterJ
 			{
 				this.adjustX3Date(date);
 			}
-			return this.getDateWriter(aCtx:  aCtx, aX3Data:  aX3Data).write(date, aCtx);
+			return this.getDateWriter(aCtx, aX3Data).write(date, aCtx);
 		}
 		protected internal override CJFmtFormat inputInitFormat(IJFmtContext aCtx)
 		{
@@ -177,7 +177,7 @@ namespace com.lornetro.x3.formaterJ
 		}
 		protected internal virtual com.lornetro.x3.formaterJ.CJFmtDateReadWriter getDateWriter(IJFmtContext aCtx, bool aX3Data)
 		{
-			return this.getDateReader(aCtx:  aCtx, aX3Data:  aX3Data);
+			return this.getDateReader(aCtx, aX3Data);
 		}
 		public virtual bool  checkDateEmpty(CJFmtDate aDate)
 		{
@@ -241,18 +241,18 @@ namespace com.lornetro.x3.formaterJ
 		}
 		public override System.Text.StringBuilder toStringBuffer()
 		{
-			System.Text.StringBuilder val_1 = base.toStringBuffer();
-			val_1.Append("AcceptNull[").Append(this.pAcceptNull).Append("]");
-			val_1.Append("\n");
-			return val_1;
+			System.Text.StringBuilder sb = base.toStringBuffer();
+			sb.Append("AcceptNull[").Append(this.pAcceptNull).Append("]");
+			sb.Append("\n");
+			return sb;
 		}
 		protected internal virtual System.String getDateContext(IJFmtContext aCtx)
 		{
-			System.Text.StringBuilder val_1 = new System.Text.StringBuilder();
-			int val_2 = aCtx.fmtCtxDateOrder();
-			val_1.Append("DateSens[");
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			int dateOrder = aCtx.fmtCtxDateOrder();
+			sb.Append("DateSens[");
 			System.String order;
-			switch (val_2)
+			switch (dateOrder)
 			{
 				case FTM_X3DATE_MDY:
 					order = "MDY";
@@ -267,15 +267,15 @@ namespace com.lornetro.x3.formaterJ
 					order = "??";
 					break;
 			}
-			val_1.Append(order);
-			val_1.Append("] - DateSep[" + aCtx.fmtCtxDateSep() + "] - DatePivot[" + aCtx.fmtCtxDatePivot() + "] - ZOn[" + aCtx.fmtCtxDateIsZOn() + "]");
-			return val_1.ToString();
+			sb.Append(order);
+			sb.Append("] - DateSep[" + aCtx.fmtCtxDateSep() + "] - DatePivot[" + aCtx.fmtCtxDatePivot() + "] - ZOn[" + aCtx.fmtCtxDateIsZOn() + "]");
+			return sb.ToString();
 		}
 		public static CJFmtFormat newFormat(IJFmtContext aCtx, bool aIsVisible, System.String aDescrStr, System.String aOptionStr, System.String aFormatStr, bool aInputFmt)
 		{
-			CJFmtFormatDate val_1 = new CJFmtFormatDate(aIsVisible:  aIsVisible, aDescrStr:  aDescrStr);
-			val_1.parse(aCtx, aOptionStr, aFormatStr, aInputFmt);
-			return val_1;
+			CJFmtFormatDate format = new CJFmtFormatDate(aIsVisible, aDescrStr);
+			format.parse(aCtx, aOptionStr, aFormatStr, aInputFmt);
+			return format;
 		}
 	}
 }

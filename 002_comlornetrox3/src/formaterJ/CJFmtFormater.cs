@@ -294,9 +294,9 @@ public class CJFmtFormater : CJFmtObject, IJFmtContext, IFormater, IDescriber, I
 		addClasseNameAndCodeInSB(aSB, this);
 		// Pads the line to at least 25 characters so that the following descriptions line up. For
 		// example, a length of 18 gets 7 spaces. Longer text is left as is.
-		int num = aSB.Length;
-		if (num < 25)
-			aSB.Append(buildStringFromChar(' ', 25 - num));
+		int len = aSB.Length;
+		if (len < 25)
+			aSB.Append(buildStringFromChar(' ', 25 - len));
 
 		return aSB;
 	}
