@@ -26,7 +26,7 @@ namespace com.lornetro.x3.formaterJ
 		{
 			// True only when all three parts are present; says nothing about whether the
 			// combination is a real calendar date.
-			return pDay != - 1 && pMonth != - 1 && pYear != - 1;
+			return pDay != NULL_INT && pMonth != NULL_INT && pYear != NULL_INT;
 		}
 
 		public virtual bool isX3DateNull()
@@ -45,15 +45,15 @@ namespace com.lornetro.x3.formaterJ
 
 		public virtual bool isEmpty()
 		{
-			return pDay == - 1 && pMonth == - 1 && pYear == - 1;
+			return pDay == NULL_INT && pMonth == NULL_INT && pYear == NULL_INT;
 		}
 
 		public virtual bool setDay(int aDay)
 		{
 			// Only the range 1..31 is accepted; anything else, including 0, clears the day to -1
 			// and returns false. Month length is not checked, so 31 for February is kept.
-			pDay = aDay > 0 && aDay < 32?aDay:- 1;
-			return (pDay != - 1);
+			pDay = aDay > 0 && aDay < 32?aDay:NULL_INT;
+			return (pDay != NULL_INT);
 		}
 
 		public virtual bool setDay(ref int aDay)
@@ -67,8 +67,8 @@ namespace com.lornetro.x3.formaterJ
 		public virtual bool setMonth(int aMonth)
 		{
 			// Only 1..12 is accepted; any other value clears the month to -1.
-			pMonth = aMonth > 0 && aMonth < 13?aMonth:- 1;
-			return (pMonth != - 1);
+			pMonth = aMonth > 0 && aMonth < 13?aMonth:NULL_INT;
+			return (pMonth != NULL_INT);
 		}
 
 		public virtual bool setMonth(ref int aMonth)
@@ -80,8 +80,8 @@ namespace com.lornetro.x3.formaterJ
 		public virtual bool setYear(int aYear)
 		{
 			// Any non-negative year is kept, so 0 and two-digit years pass unchanged.
-			pYear = aYear >= 0?aYear:- 1;
-			return (pYear != - 1);
+			pYear = aYear >= 0?aYear:NULL_INT;
+			return (pYear != NULL_INT);
 		}
 
 		public virtual bool setYear(ref int aYear)
@@ -107,17 +107,17 @@ namespace com.lornetro.x3.formaterJ
 
 		public virtual bool hasDay()
 		{
-			return (pDay != - 1);
+			return (pDay != NULL_INT);
 		}
 
 		public virtual bool hasMonth()
 		{
-			return (pMonth != - 1);
+			return (pMonth != NULL_INT);
 		}
 
 		public virtual bool hasYear()
 		{
-			return (pYear != - 1);
+			return (pYear != NULL_INT);
 		}
 
 		/// <summary>******************************************************************
@@ -201,8 +201,8 @@ namespace com.lornetro.x3.formaterJ
 		public const int X3NULL_MONTH = 12;
 		public const int X3NULL_YEAR = 1599;
 		public const System.String X3NULL_STR = "15991231";
-		private int pDay = - 1;
-		private int pMonth = - 1;
-		private int pYear = - 1;
+		private int pDay = NULL_INT;
+		private int pMonth = NULL_INT;
+		private int pYear = NULL_INT;
 	}
 }

@@ -460,7 +460,7 @@ namespace com.lornetro.x3.formaterJ.ctrl
             int day = CJFmtObject.str2Int(aValue);
             // A field that is all blanks, when the earlier field was also empty, returns true to
             // end unformatting without setting a day.
-            if (day == CJFmtObject.NULL_INT && aPreviousEmpty != false && isEmptyValue(aValue))
+            if (day == CJFmtObject.NULL_INT && aPreviousEmpty && isEmptyValue(aValue))
                 return true; // nous serons toujours la fin de l'unformat
             if (day == CJFmtObject.NULL_INT || day < 1 || day > 31)
                 errorPost("Bad day value[" + aValue + "]");
@@ -630,7 +630,7 @@ namespace com.lornetro.x3.formaterJ.ctrl
                     }
                 }
             }
-            if (mon == CJFmtObject.NULL_INT && aPreviousEmpty != false && isEmptyValue(aValue))
+            if (mon == CJFmtObject.NULL_INT && aPreviousEmpty && isEmptyValue(aValue))
                 return true; // nous serons toujours la fin de l'unformat
             if (mon == CJFmtObject.NULL_INT || mon < 1 || mon > 12)
                 errorPost("Bad month value[" + aValue + "]");
@@ -753,7 +753,7 @@ namespace com.lornetro.x3.formaterJ.ctrl
             // Any integer is accepted, with no range check, and is stored as typed; expanding a
             // two-digit year happens only when formatting.
             int year = CJFmtObject.str2Int(aValue);
-            if (year == CJFmtObject.NULL_INT && aPreviousEmpty != false && isEmptyValue(aValue))
+            if (year == CJFmtObject.NULL_INT && aPreviousEmpty && isEmptyValue(aValue))
                 return true; // nous serons toujours la fin de l'unformat
             if (year == CJFmtObject.NULL_INT)
                 errorPost("Bad year value[" + aValue + "]");
@@ -773,7 +773,7 @@ namespace com.lornetro.x3.formaterJ.ctrl
         {
             if (CJFmtObject.isDigit(aChar))
                 return aChar;
-            if (aChar == ' ' && aIsEmpty != false)
+            if (aChar == ' ' && aIsEmpty)
                 return aChar;
             return FMT_CTRL_KO;
         }
@@ -800,7 +800,7 @@ namespace com.lornetro.x3.formaterJ.ctrl
         {
             if (CJFmtObject.isLetter(aChar))
                 return aChar;
-            if (aChar == ' ' && aIsEmpty != false)
+            if (aChar == ' ' && aIsEmpty)
                 return aChar;
             return FMT_CTRL_KO;
         }
@@ -843,8 +843,8 @@ namespace com.lornetro.x3.formaterJ.ctrl
             if (CJFmtObject.isLetterLow(aChar))
                 return aChar;
             if (CJFmtObject.isLetterUp(aChar))
-                return (aCheckCase == false)?System.Char.ToLower(aChar):FMT_CTRL_KO;
-            if (aChar == ' ' && aIsEmpty != false)
+                return (!aCheckCase)?System.Char.ToLower(aChar):FMT_CTRL_KO;
+            if (aChar == ' ' && aIsEmpty)
                 return aChar;
             return FMT_CTRL_KO;
         }
@@ -887,8 +887,8 @@ namespace com.lornetro.x3.formaterJ.ctrl
             if (CJFmtObject.isLetterUp(aChar))
                 return aChar;
             if (CJFmtObject.isLetterLow(aChar))
-                return (aCheckCase == false)?System.Char.ToUpper(aChar):FMT_CTRL_KO;
-            if (aChar == ' ' && aIsEmpty != false)
+                return (!aCheckCase)?System.Char.ToUpper(aChar):FMT_CTRL_KO;
+            if (aChar == ' ' && aIsEmpty)
                 return aChar;
             return FMT_CTRL_KO;
         }
