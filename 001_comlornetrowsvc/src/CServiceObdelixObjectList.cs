@@ -87,8 +87,7 @@ public class CServiceObdelixObjectList : CObdelixObjectListXmlService {
                     objectKeys,
                     listSize});
 		// consigner le résultat du web-service
-		CObdelixResultXml vRes = traceEndStep(results);
-		return vRes;
+		return traceEndStep(results);
 	}
 
 	// lire les informations de description du sous-programme
@@ -115,8 +114,7 @@ public class CServiceObdelixObjectList : CObdelixObjectListXmlService {
         object[] results = this.Invoke("getDescription", new object[] {
                     publicName});
 		// consigner le résultat du web-service
-		CObdelixResultXml vRes = traceEndStep(results);
-		return vRes;
+		return traceEndStep(results);
 	}
 }
 }

@@ -81,8 +81,7 @@ public class CServiceObdelixSubProgram:CObdelixSubProgramXmlService  {
                     publicName,
                     inputXml});
 		// consigner le résultat du web-service
-		CObdelixResultXml vRes = traceEndStep(results);
-		return vRes;
+		return traceEndStep(results);
 	}
 
 	// lire les informations de description du sous-programme
@@ -106,8 +105,7 @@ public class CServiceObdelixSubProgram:CObdelixSubProgramXmlService  {
         object[] results = this.Invoke("getDescription", new object[] {
                     publicName});
 		// consigner le résultat du web-service
-		CObdelixResultXml vRes = traceEndStep(results);
-		return vRes;
+		return traceEndStep(results);
 	}
 
 	// retourner la description d'une instance

@@ -155,10 +155,10 @@ public class PostFormExtension : SoapExtension {
 		newStream.Position = 0;
 		Copy(newStream, vWriter);
 		// The rewritten text, not the original bytes, is what goes over the wire.
-		String vOTAobject = PostFormCallingContext(vWriter.ToString());
+		String vSoapRequest = PostFormCallingContext(vWriter.ToString());
 		if (pActivityViewerOn)
-			traceStream("SoapRequest", maskPassword(vOTAobject));
-		Copy(vOTAobject, oldStream);
+			traceStream("SoapRequest", maskPassword(vSoapRequest));
+		Copy(vSoapRequest, oldStream);
 		if (pActivityViewerOn)
 			pActivityViewer.traceEndStep();
 	}
